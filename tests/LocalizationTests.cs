@@ -91,4 +91,15 @@ public class LocalizationTests : Fresh
         Assert.Same(created, Localization.Initialize(created));
         Assert.Equal("Made here", Localization.GetLocalizedText("title"));
     }
+
+    [Fact]
+    public void ALookupInAnotherLanguageGivesThatLanguageAndLeavesTheCurrentOnesRight()
+    {
+        Localization.Initialize(Xml);
+        Assert.Equal("Bomb Game", Localization.GetLocalizedText("title"));
+        Assert.Equal("ボムゲーム", Localization.GetValue("title", 1));
+        Assert.Equal("スコア: ", Localization.GetValue("score", 1));
+        Assert.Equal("Bomb Game", Localization.GetLocalizedText("title"));
+        Assert.Equal("Score: ", Localization.GetLocalizedText("score"));
+    }
 }

@@ -191,8 +191,8 @@ public static class Localization
     }
 
     /// <summary>
-    /// Cache hits ignore langugeID, so this is correct only when langugeID is the current language;
-    /// looking up another language returns the cached value.
+    /// Only lookups in the current language read and fill the cache; another language is looked up
+    /// in the table each time.
     /// </summary>
     public static object GetValue(string key, int langugeID)
     {
@@ -208,7 +208,7 @@ public static class Localization
                 return result;
             }
         }
-        if (hashtable != null && hashtable.ContainsKey(key))
+        if (langugeID == currentLanguage && hashtable != null && hashtable.ContainsKey(key))
             result = hashtable[key];
         else
         {
@@ -220,12 +220,11 @@ public static class Localization
                 // the search goes on to later items with the same key.
                 if (localizationItemXML.key == key && langugeID < localizationItemXML.translations.Length)
                 {
+                    result = localizationItemXML.GetLocalizationObject(langugeID);
                     // Adds throw on a duplicate key, but a key found in the cache never reaches
                     // here.
-                    hashtable.Add(key, localizationItemXML.GetLocalizationObject(langugeID));
-                    // Loads the value a second time instead of reusing the cached one;
-                    // Resources.Load returns the same asset.
-                    result = localizationItemXML.GetLocalizationObject(langugeID);
+                    if (langugeID == currentLanguage)
+                        hashtable.Add(key, result);
                     return result;
                 }
             }
