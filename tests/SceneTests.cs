@@ -9,6 +9,10 @@ public class SceneTests : Fresh
 {
     static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 
+    static void AssertSprites(Button button, string normal, string hover, string pressed, string disabled) =>
+        Assert.Equal(new[] { normal, hover, pressed, disabled }, new[] { button.image.sprite.name,
+            button.spriteState.highlightedSprite.name, button.spriteState.pressedSprite.name, button.spriteState.disabledSprite.name });
+
     [Fact]
     public void TheFlagShowsTheOtherLanguageAndAClickSwitchesSavesAndRefreshesTheTitle()
     {
@@ -40,11 +44,8 @@ public class SceneTests : Fresh
     public void TheTitleButtonGetsItsSpritesForAllFourStates()
     {
         Example.Step("01_Title");
-        Button start = Find<Button>("Start Button");
-        Assert.Equal("English/Start_Button_Basic", start.image.sprite.name);
-        Assert.Equal("English/Start_Button_Ramp", start.spriteState.highlightedSprite.name);
-        Assert.Equal("English/Start_Button_Choice", start.spriteState.pressedSprite.name);
-        Assert.Equal("English/Start_Button_Basic", start.spriteState.disabledSprite.name);
+        AssertSprites(Find<Button>("Start Button"),
+            "English/Start_Button_Basic", "English/Start_Button_Ramp", "English/Start_Button_Choice", "English/Start_Button_Basic");
     }
 
     [Fact]
@@ -52,9 +53,7 @@ public class SceneTests : Fresh
     {
         Example.Step("02_GamePlay");
         Button bomb = Find<Button>("Bomb Button");
-        Assert.Equal("English/bomb_002", bomb.image.sprite.name);
-        Assert.Equal("English/bomb_003", bomb.spriteState.highlightedSprite.name);
-        Assert.Equal("English/bomb_001", bomb.spriteState.disabledSprite.name);
+        AssertSprites(bomb, "English/bomb_002", "English/bomb_003", "English/bomb_002", "English/bomb_001");
         Assert.Same(bomb, GlobalButtons.bombButton);
         Assert.Same(bomb.image.sprite, GlobalButtons.normalButtonSpritex);
         Assert.Same(bomb.spriteState.disabledSprite, GlobalButtons.disabledButtonSpritex);
