@@ -74,9 +74,7 @@ public static class Example
             gameFlag.flagUSA = (Sprite)Resources.Load("Flags/USA", typeof(Sprite));
             gameFlag.flagJapan = (Sprite)Resources.Load("Flags/Japan", typeof(Sprite));
         }
-        foreach (string message in new[] { "Awake", "OnEnable", "Start" })
-            foreach (GameObject go in SceneManager.GetActiveScene().GetRootGameObjects())
-                go.SendMessage(message);
+        Send("Awake", "OnEnable", "Start");
     }
 
     static Button AddButton(string name)
@@ -91,10 +89,18 @@ public static class Example
     /// </summary>
     public static void Frame()
     {
-        foreach (string message in new[] { "FixedUpdate", "OnGUI" })
+        Send("FixedUpdate", "OnGUI");
+        GUI.clickedButton = null;
+    }
+
+    /// <summary>
+    /// Sends each message in turn to every object of the active scene, in the order made.
+    /// </summary>
+    static void Send(params string[] messages)
+    {
+        foreach (string message in messages)
             foreach (GameObject go in SceneManager.GetActiveScene().GetRootGameObjects())
                 go.SendMessage(message);
-        GUI.clickedButton = null;
     }
 
     static void Show()
