@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -81,6 +82,7 @@ public class SceneTests : Fresh
         Assert.Contains("Welcome to the localization demo!", Printed(Example.Frame));
         Renderer model = Find<Renderer>("Model");
         Assert.Equal("English/mat", model.material.name);
+        Assert.Equal("English/flag", model.material.mainTexture.name);
         GameObject englishModel = GameObject.Find("English/go(Clone)");
         Assert.True(englishModel);
 
@@ -89,7 +91,7 @@ public class SceneTests : Fresh
         Assert.Contains("Sound played: Japanese/snd", printed);
         Assert.Contains("GUI texture: Japanese/flag", printed);
         Assert.Equal("Japanese/mat", model.material.name);
-        Assert.Equal("Japanese/flag", model.material.GetTexture(0).name);
+        Assert.Equal("Japanese/flag", model.material.mainTexture.name);
         Assert.False(englishModel);
         Assert.Contains("ローカライズのデモへようこそ！", Printed(Example.Frame));
         Assert.NotNull(GameObject.Find("Japanese/go(Clone)"));
@@ -108,6 +110,30 @@ public class SceneTests : Fresh
         Assert.Equal("ローカライズのデモへようこそ！", welcome.text);
         welcome.GetComponent<Localization_AutoLocalizator>().ResetLocalization();
         Assert.Equal("Welcome", welcome.text);
+    }
+
+    public class Picture : MonoBehaviour
+    {
+        public Texture texture { get; set; }
+    }
+
+    [Fact]
+    public void TheAutoLocalizatorReplacesATextureAndReadsNoRendererMaterial()
+    {
+        Example.Step("Demo");
+        Material material = Localization.GetLocalizedMaterial("mat");
+        GameObject model = new GameObject("Picture");
+        model.AddComponent<Renderer>().sharedMaterial = material;
+        Picture picture = model.AddComponent<Picture>();
+        picture.texture = Localization.GetLocalizedTexture("flag");
+        Localization_AutoLocalizator autoLocalizator = model.AddComponent<Localization_AutoLocalizator>();
+        autoLocalizator.OnEnable();
+        Assert.Same(material, model.GetComponent<Renderer>().sharedMaterial);
+
+        autoLocalizator.translatableProperties.First(p => p.name == "texture").localizationKey = "flag";
+        Localization.SetCurrentLanguage(1);
+        autoLocalizator.FixedUpdate();
+        Assert.Equal("Japanese/flag", picture.texture.name);
     }
 
     [Fact]

@@ -30,12 +30,11 @@ public class LocalizationContainerXML
     {
         XmlSerializer serializer = new XmlSerializer(typeof(LocalizationContainerXML));
 
-        // The stream is not closed if Deserialize throws.
-        Stream stream = new FileStream(path, FileMode.Open);
-        var container = serializer.Deserialize(XmlReader.Create(stream, CreateReaderSettings())) as LocalizationContainerXML;
-        stream.Close();
-
-        return container;
+        using (Stream stream = new FileStream(path, FileMode.Open))
+        {
+            var container = serializer.Deserialize(XmlReader.Create(stream, CreateReaderSettings())) as LocalizationContainerXML;
+            return container;
+        }
     }
 
     /// <summary>

@@ -38,7 +38,9 @@ public class Localization_AutoLocalizator : MonoBehaviour
                                         "materialForRendering",
                                         "overrideSprite",
                                         "sortingLayerName",
-                                    	"sharedMaterial"
+                                    	"sharedMaterial",
+                                        "material",
+                                        "materials"
                                     };
 
     /// <summary>
@@ -83,9 +85,9 @@ public class Localization_AutoLocalizator : MonoBehaviour
             {
                 value = null;
 
-                // Property reads are skipped for these component types; getters that throw are
-                // ignored.
-                if ((ua && ua.GetType() != typeof(MeshFilter) &&
+                // Property reads are skipped for these component types and the ignored names; getters
+                // that throw are ignored.
+                if ((ua && IndexOfInArray(ignoreFields, pi.Name) < 0 && ua.GetType() != typeof(MeshFilter) &&
                                ua.GetType() != typeof(CanvasRenderer) &&
                                ua.GetType() != typeof(RectTransform) &&
                                ua.GetType() != typeof(Localization_AutoLocalizator)))
@@ -100,10 +102,10 @@ public class Localization_AutoLocalizator : MonoBehaviour
                 }
 
                 // GameObject values are taken from fields only, never from properties; Texture
-                // matches only the exact type, not subclasses.
+                // matches its subclasses too.
                 if (value != null && IndexOfInArray(ignoreFields, pi.Name) < 0)
                     if (value.GetType() == typeof(string) || value.GetType() == typeof(AudioClip) ||
-                        value.GetType() == typeof(Texture) || value.GetType() == typeof(Material) ||
+                        value is Texture || value.GetType() == typeof(Material) ||
                         value.GetType() == typeof(Sprite) || value.GetType() == typeof(Font))
                     {
                         tr = new TranslatableProperty();
@@ -127,7 +129,7 @@ public class Localization_AutoLocalizator : MonoBehaviour
                 value = fieldInfo.GetValue(ua);
                 if (value != null)
                     if (value.GetType() == typeof(string) || value.GetType() == typeof(AudioClip) ||
-                        value.GetType() == typeof(Texture) || value.GetType() == typeof(Material) ||
+                        value is Texture || value.GetType() == typeof(Material) ||
                         value.GetType() == typeof(Sprite) || value.GetType() == typeof(GameObject) ||
                         value.GetType() == typeof(Font))
                     {

@@ -24,7 +24,7 @@ public class Demo : MonoBehaviour
 
         // Assigning obj.material gives this renderer its own material instance, so the flag
         // texture set here affects only obj.
-        obj.material.SetTexture(0, Localization.GetLocalizedTexture("flag"));
+        obj.material.mainTexture = Localization.GetLocalizedTexture("flag");
     }
 
     public virtual void OnGUI()
@@ -52,16 +52,16 @@ public class Demo : MonoBehaviour
                 obj.material = Localization.GetLocalizedMaterial("mat");
 
                 //update texture
-                obj.material.SetTexture(0, Localization.GetLocalizedTexture("flag"));
+                obj.material.mainTexture = Localization.GetLocalizedTexture("flag");
 
                 //update flag sound
                 AudioSource.PlayClipAtPoint(Localization.GetLocalizedAudio("snd"), Vector3.zero);
             }
         }
 
-        // Runs inside OnGUI, which Unity can call several times per frame, so the model may turn
-        // by more than 10 degrees per second.
-        obj.transform.Rotate(((Vector3.up * 10f) * Time.deltaTime));
+        // Unity calls OnGUI several times per frame, so the model turns on the repaint pass alone.
+        if (Event.current.type == EventType.Repaint)
+            obj.transform.Rotate(((Vector3.up * 10f) * Time.deltaTime));
 
         // draw flag
         GUI.DrawTexture(new Rect(10f, 120f, 51f, 36f), Localization.GetLocalizedTexture("flag"), ScaleMode.StretchToFill, true, 10f);

@@ -67,7 +67,23 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public Material material { get; set; }
+        Material instance;
+
+        public Material sharedMaterial { get; set; }
+
+        /// <summary>
+        /// As in the engine, the first read after a material is set gives this renderer its own copy.
+        /// </summary>
+        public Material material
+        {
+            get
+            {
+                if (sharedMaterial && sharedMaterial != instance)
+                    sharedMaterial = instance = (Material)sharedMaterial.Clone();
+                return sharedMaterial;
+            }
+            set => sharedMaterial = value;
+        }
     }
 
     public class SpriteRenderer : Renderer
@@ -141,16 +157,14 @@ namespace UnityEngine
     }
 
     public class Texture : Object { }
+    public class Texture2D : Texture { }
     public class Sprite : Object { }
     public class AudioClip : Object { }
     public class Font : Object { }
 
     public class Material : Object
     {
-        readonly Dictionary<int, Texture> textures = new Dictionary<int, Texture>();
-
-        public void SetTexture(int nameID, Texture value) => textures[nameID] = value;
-        public Texture GetTexture(int nameID) => textures.TryGetValue(nameID, out Texture texture) ? texture : null;
+        public Texture mainTexture { get; set; }
     }
 
     public static class Resources
@@ -188,7 +202,7 @@ namespace UnityEngine
             switch (extension)
             {
                 case ".xml": case ".txt": case ".json": case ".bytes": return typeof(TextAsset);
-                case ".png": case ".jpg": case ".tga": return wanted == typeof(Sprite) ? typeof(Sprite) : typeof(Texture);
+                case ".png": case ".jpg": case ".tga": return wanted == typeof(Sprite) ? typeof(Sprite) : typeof(Texture2D);
                 case ".wav": case ".ogg": case ".mp3": return typeof(AudioClip);
                 case ".mat": return typeof(Material);
                 case ".prefab": return typeof(GameObject);
@@ -255,6 +269,17 @@ namespace UnityEngine
     }
 
     public enum ScaleMode { StretchToFill }
+
+    public enum EventType { Repaint }
+
+    /// <summary>
+    /// The GUI event being handled: the stand-in's GUI has one pass a frame, which draws.
+    /// </summary>
+    public sealed class Event
+    {
+        public static Event current { get; } = new Event();
+        public EventType type => EventType.Repaint;
+    }
 
     public static class GUI
     {
