@@ -103,7 +103,7 @@ public class Localization_AutoLocalizator : MonoBehaviour
 
                 // GameObject values are taken from fields only, never from properties; Texture
                 // matches its subclasses too.
-                if (value != null && IndexOfInArray(ignoreFields, pi.Name) < 0)
+                if (value != null)
                     if (value.GetType() == typeof(string) || value.GetType() == typeof(AudioClip) ||
                         value is Texture || value.GetType() == typeof(Material) ||
                         value.GetType() == typeof(Sprite) || value.GetType() == typeof(Font))
