@@ -60,8 +60,6 @@ public static class Localization
     /// </summary>
     public static LocalizationContainerXML Initialize(LocalizationContainerXML localization)
     {
-        localizationData = new LocalizationContainerXML();
-        // Replaces the instance created on the line above, so that allocation is discarded.
         localizationData = localization;
         hashtable = new Hashtable();
 
@@ -76,7 +74,7 @@ public static class Localization
 	/// </summary>
 	public static LocalizationContainerXML Initialize(TextAsset localizationFile)
     {
-        if ((bool)localizationFile)
+        if (localizationFile)
         {
             localizationData = new LocalizationContainerXML();
             localizationData = localizationData.LoadFromText(localizationFile.text);
@@ -157,18 +155,15 @@ public static class Localization
     /// </summary>
     public static int GetDefaultLanguage()
     {
-        int result;
         if (PlayerPrefs.HasKey("localization_DefaultLanguage") && (localizationData.Languages != null))
         {
             int i = PlayerPrefs.GetInt("localization_DefaultLanguage");
             if (i < localizationData.Languages.Count)
             {
-                result = i;
-                return result;
+                return i;
             }
         }
-        result = 0;
-        return result;
+        return 0;
     }
 
     public static List<string> GetLanguages()
@@ -194,7 +189,7 @@ public static class Localization
     /// Only lookups in the current language read and fill the cache; another language is looked up
     /// in the table each time.
     /// </summary>
-    public static object GetValue(string key, int langugeID)
+    public static object GetValue(string key, int languageId)
     {
         object result;
         if (Localization.localizationData.Items == null || Localization.localizationData.Languages == null)
@@ -202,28 +197,26 @@ public static class Localization
             Initialize();
             // A negative id is rejected only on this first-load path; otherwise it reaches the
             // translations array and throws.
-            if (langugeID < 0)
+            if (languageId < 0)
             {
                 result = null;
                 return result;
             }
         }
-        if (langugeID == currentLanguage && hashtable != null && hashtable.ContainsKey(key))
+        if (languageId == currentLanguage && hashtable != null && hashtable.ContainsKey(key))
             result = hashtable[key];
         else
         {
-            foreach (object obj in localizationData.Items)
+            foreach (LocalizationItemXML localizationItemXML in localizationData.Items)
             {
-                LocalizationItemXML localizationItemXML = (LocalizationItemXML)obj;
-
                 // Items whose translations array is too short for this language are skipped, and
                 // the search goes on to later items with the same key.
-                if (localizationItemXML.key == key && langugeID < localizationItemXML.translations.Length)
+                if (localizationItemXML.key == key && languageId < localizationItemXML.translations.Length)
                 {
-                    result = localizationItemXML.GetLocalizationObject(langugeID);
+                    result = localizationItemXML.GetLocalizationObject(languageId);
                     // Adds throw on a duplicate key, but a key found in the cache never reaches
                     // here.
-                    if (langugeID == currentLanguage)
+                    if (languageId == currentLanguage)
                         hashtable.Add(key, result);
                     return result;
                 }
