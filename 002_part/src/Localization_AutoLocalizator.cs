@@ -27,7 +27,7 @@ public class Localization_AutoLocalizator : MonoBehaviour
                                     	"collider",
                                         "collider2D",
                                     	"hingeJoint",
-                                    	"particleEmmiter",
+                                    	"particleEmitter",
                                         "particleSystem",
                                     	"camera",
                                     	"name",
@@ -76,10 +76,10 @@ public class Localization_AutoLocalizator : MonoBehaviour
         TranslatableProperty[] newArray = new TranslatableProperty[] { };
         Component[] components = gameObject.GetComponents(typeof(Component));
 
-        foreach (Component ua in components)
+        foreach (Component component in components)
         {
             object value = null;
-            PropertyInfo[] propertyInfos = ua.GetType().GetProperties();
+            PropertyInfo[] propertyInfos = component.GetType().GetProperties();
 
             foreach (PropertyInfo pi in propertyInfos)
             {
@@ -87,14 +87,14 @@ public class Localization_AutoLocalizator : MonoBehaviour
 
                 // Property reads are skipped for these component types and the ignored names; getters
                 // that throw are ignored.
-                if ((ua && IndexOfInArray(ignoreFields, pi.Name) < 0 && ua.GetType() != typeof(MeshFilter) &&
-                               ua.GetType() != typeof(CanvasRenderer) &&
-                               ua.GetType() != typeof(RectTransform) &&
-                               ua.GetType() != typeof(Localization_AutoLocalizator)))
+                if (component && IndexOfInArray(ignoreFields, pi.Name) < 0 && component.GetType() != typeof(MeshFilter) &&
+                               component.GetType() != typeof(CanvasRenderer) &&
+                               component.GetType() != typeof(RectTransform) &&
+                               component.GetType() != typeof(Localization_AutoLocalizator))
                 {
                     try
                     {
-                        value = pi.GetValue(ua, null);
+                        value = pi.GetValue(component, null);
                     }
                     catch (Exception)
                     {
@@ -110,7 +110,7 @@ public class Localization_AutoLocalizator : MonoBehaviour
                     {
                         tr = new TranslatableProperty();
                         tr.name = pi.Name;
-                        tr.obj = ua;
+                        tr.obj = component;
                         tr.property = pi;
                         tr.initialValue = value;
 
@@ -122,11 +122,11 @@ public class Localization_AutoLocalizator : MonoBehaviour
                     }
             }
 
-            FieldInfo[] fieldInfos = ua.GetType().GetFields();
+            FieldInfo[] fieldInfos = component.GetType().GetFields();
 
             foreach(FieldInfo fieldInfo in fieldInfos)
             {
-                value = fieldInfo.GetValue(ua);
+                value = fieldInfo.GetValue(component);
                 if (value != null)
                     if (value.GetType() == typeof(string) || value.GetType() == typeof(AudioClip) ||
                         value is Texture || value.GetType() == typeof(Material) ||
@@ -135,7 +135,7 @@ public class Localization_AutoLocalizator : MonoBehaviour
                     {
                         tr = new TranslatableProperty();
                         tr.name = fieldInfo.Name;
-                        tr.obj = ua;
+                        tr.obj = component;
                         tr.field = fieldInfo;
                         tr.initialValue = value;
 
