@@ -71,7 +71,7 @@ public class LocalizeButton : MonoBehaviour
         if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "01_Title")
         {
             for (int i = 0; i < Localization.GetLanguages().Count; i++)
-                if (GUI.Button(new Rect(1000 + i * 75, 55, 70, 50), Localization.GetLanguages()[i] as string))
+                if (GUI.Button(new Rect(1000 + i * 75, 55, 70, 50), Localization.GetLanguages()[i]))
                 {
                     // Switches language, saves it as the default, then refreshes this button,
                     // since the cache was just cleared.

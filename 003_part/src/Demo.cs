@@ -11,9 +11,6 @@ public class Demo : MonoBehaviour
 
     GameObject go;
 
-    public Demo() {
-    }
-
     public virtual IEnumerator Start()
     {
         // Waits one frame before swapping the material, so the localization lookups in Start run
@@ -29,7 +26,7 @@ public class Demo : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        GUI.Label(new Rect(10f, 10f, 650f, 50f), ((("<size=19> <color=yellow>" + (Localization.LocalizeObject("Default message", "msg_Welcome") as string)) + "</color> </size>")));
+        GUI.Label(new Rect(10f, 10f, 650f, 50f), "<size=19> <color=yellow>" + (Localization.LocalizeObject("Default message", "msg_Welcome") as string) + "</color> </size>");
 
         //if we do not have a display instance of the prefab - instantiate it
         if (!go && Localization.GetLocalizedGameObject("go"))
@@ -40,7 +37,7 @@ public class Demo : MonoBehaviour
         for (int i = 0; i < Localization.GetLanguages().Count; ++i)
         {
             // place buttons next to each other with language names written inside
-            if (GUI.Button(new Rect(10f + (i * 65f), 55f, 60f, 50f), (Localization.GetLanguages()[i] as string)))
+            if (GUI.Button(new Rect(10f + i * 65f, 55f, 60f, 50f), Localization.GetLanguages()[i]))
             {
                 // set current language
                 Localization.SetCurrentLanguage(i);
@@ -61,7 +58,7 @@ public class Demo : MonoBehaviour
 
         // Unity calls OnGUI several times per frame, so the model turns on the repaint pass alone.
         if (Event.current.type == EventType.Repaint)
-            obj.transform.Rotate(((Vector3.up * 10f) * Time.deltaTime));
+            obj.transform.Rotate(Vector3.up * 10f * Time.deltaTime);
 
         // draw flag
         GUI.DrawTexture(new Rect(10f, 120f, 51f, 36f), Localization.GetLocalizedTexture("flag"), ScaleMode.StretchToFill, true, 10f);
