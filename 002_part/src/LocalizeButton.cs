@@ -91,17 +91,14 @@ public class LocalizeButton : MonoBehaviour
     public virtual void LocalizeButtonSprites(Button button, string normalKey,string hoverKey,string pressedKey,string disabledKey)
     {
         button.image.sprite = Localization.GetLocalizedSprite(normalKey);
-        var hoverSprite = Localization.GetLocalizedSprite(hoverKey);
         var spriteState = button.spriteState;
-        spriteState.highlightedSprite = hoverSprite;
+        spriteState.highlightedSprite = Localization.GetLocalizedSprite(hoverKey);
         button.spriteState = spriteState;
-        var pressedSprite = Localization.GetLocalizedSprite(pressedKey);
-        var spriteState1 = button.spriteState;
-        spriteState1.pressedSprite = pressedSprite;
-        button.spriteState = spriteState1;
-        var disabledSprite = Localization.GetLocalizedSprite(disabledKey);
-        var spriteState2 = button.spriteState;
-        spriteState2.disabledSprite = disabledSprite;
-        button.spriteState = spriteState2;
+        spriteState = button.spriteState;
+        spriteState.pressedSprite = Localization.GetLocalizedSprite(pressedKey);
+        button.spriteState = spriteState;
+        spriteState = button.spriteState;
+        spriteState.disabledSprite = Localization.GetLocalizedSprite(disabledKey);
+        button.spriteState = spriteState;
     }
 }
