@@ -109,7 +109,7 @@ public static class Example
             Console.WriteLine(go.name + ":" + string.Concat(go.GetComponents(typeof(Component)).Select(component => component switch
             {
                 SpriteRenderer renderer => " sprite " + Name(renderer.sprite),
-                Renderer renderer => " material " + Name(renderer.material) + ", texture " + Name(renderer.material ? renderer.material.mainTexture : null),
+                Renderer renderer => " material " + Name(renderer.sharedMaterial) + ", texture " + Name(renderer.sharedMaterial ? renderer.sharedMaterial.mainTexture : null),
                 Image image => " sprite " + Name(image.sprite),
                 Button button => ", hover " + Name(button.spriteState.highlightedSprite) + ", pressed " + Name(button.spriteState.pressedSprite)
                     + ", disabled " + Name(button.spriteState.disabledSprite),
